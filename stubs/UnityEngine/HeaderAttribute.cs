@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.HeaderAttribute (Unity engine): an inspector label, no effect here.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	public sealed class HeaderAttribute : Attribute
+	{
+		public HeaderAttribute(string header)
+		{
+		}
+	}
+}

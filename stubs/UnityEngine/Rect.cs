@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Rect (Unity engine): a sprite's rectangle.
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		public float x, y, width, height;
+	}
+}

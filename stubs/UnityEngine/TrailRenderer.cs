@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.TrailRenderer (Unity engine): a Renderer that draws nothing.
+namespace UnityEngine
+{
+	public class TrailRenderer : Renderer
+	{
+	}
+}

@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine.Vector2 (Unity engine): plain 2D vector.
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x, y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero => new Vector2(0, 0);
+
+		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+
+		public override string ToString() => $"({x:F2}, {y:F2})";
+	}
+}
