@@ -42,7 +42,7 @@ namespace SydaTia.Game
 			{
 				CleanLevel();
 				var obj = m_Loader.LoadSync(name);
-				m_ObjGround = Instantiate(obj, TMonoSingleton<GameplayMgr>.S.trsRootEntity) as GameObject;
+				m_ObjGround = GameObject.Instantiate(obj, TMonoSingleton<GameplayMgr>.S.trsRootEntity) as GameObject;
 				m_ObjGround.transform.position = data.groundPos;
 				m_ObjGround.transform.localEulerAngles = data.groundAngle;
 				m_ObjGround.transform.localScale = Vector3.one * data.scale;

@@ -87,7 +87,7 @@ namespace SydaTia.Game
 				// CleanLevel recycles the old cannons before new ones are pulled from the pool.
 				CleanLevel();
 				var obj = m_Loader.LoadSync(conf.prefabName);
-				m_ObjLevel = Instantiate(obj, TMonoSingleton<GameplayMgr>.S.trsRootEntity) as GameObject;
+				m_ObjLevel = GameObject.Instantiate(obj, TMonoSingleton<GameplayMgr>.S.trsRootEntity) as GameObject;
 				m_ObjLevel.transform.position = Vector3.zero;
 				m_ObjLevel.transform.localEulerAngles = Vector3.zero;
 				m_LastLevelName = conf.prefabName;
@@ -132,7 +132,7 @@ namespace SydaTia.Game
 				{
 					p.SetInitial(conf.totalHp, conf.maxLayerHp, conf.colorBottom.HexToColor(), conf.colorTop.HexToColor());
 					p.ShowLife(true, false);
-					var boxPrize = Instantiate(boxPrefab, TMonoSingleton<GameplayMgr>.S.trsRootEntity) as GameObject;
+					var boxPrize = GameObject.Instantiate(boxPrefab, TMonoSingleton<GameplayMgr>.S.trsRootEntity) as GameObject;
 					p.SetBox(boxPrize.GetComponent<BoxPrizeChecker>());
 				});
 
@@ -243,7 +243,7 @@ namespace SydaTia.Game
 		{
 			if (m_ObjLevel != null)
 			{
-				Object.Destroy(m_ObjLevel);
+				GameObject.Destroy(m_ObjLevel);
 				m_LastLevelName = null;
 				m_ObjLevel = null;
 			}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Ixberex;
 
 namespace SydaTia.Game
 {
