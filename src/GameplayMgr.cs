@@ -171,9 +171,7 @@ namespace SydaTia.Game
 
                     // 时间流逝
                     System.DateTime tempTime2 = startTime.AddMilliseconds(tempTime);
-                    // Compares a UTC-based epoch time against local DateTime.Now, so the time-zone
-                    // offset is included in diff.
-                    int diff = (int)(System.DateTime.Now - tempTime2).TotalMinutes;
+                    int diff = (int)(System.DateTime.UtcNow - tempTime2).TotalMinutes;
                     Log.i(diff);
                     if (diff > 2)
                     {
