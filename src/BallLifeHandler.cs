@@ -35,6 +35,8 @@ namespace SydaTia.Game
             // true snaps to zero scale at once; false shrinks over 0.3 s.
             if (instance)
             {
+                // Stops a Show still growing it, so it stays hidden.
+                transform.DOKill();
                 transform.localScale = Vector3.zero;
             }
             else

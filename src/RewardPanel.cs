@@ -65,9 +65,12 @@ namespace SydaTia.Game
 				// int.Parse throws if the first argument is not an integer string. With no
 				// arguments the reward stays 0.
 				m_RewardNum = int.Parse(args[0].ToString());
+				if (args.Length > 1)
+				{
+					// The optional second argument is the cash amount, only displayed.
+					m_RewardCash = float.Parse(args[1].ToString());
+				}
 				m_ObjReward.SetActive(m_RewardNum > 0);
-				// Cash is never read from the arguments in this panel, so it stays 0 and its row
-				// is hidden.
 				m_ObjRewardCash.SetActive(m_RewardCash > 0);
 			}
 

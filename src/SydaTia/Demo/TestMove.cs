@@ -57,8 +57,8 @@ namespace SydaTia.Demo
 			{
 				if (rigidbody.velocity.magnitude <= 0.01f)
 				{
-					// This branch runs every frame the body stays still, so several delayed resets
-					// can queue up before the first one runs.
+					// Cleared at once, so one delayed reset is queued, not one a frame.
+					_bFired = false;
 					this.CallWithDelay(() =>
 					{
 						Reset();
