@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: builds a prefab template from the JSON format of Resources/ (see CONTRACT.md).
+// Part of the Unity engine stand-in: builds a prefab template from its JSON file in Resources/ (the format: README).
 using System;
 using System.Collections;
 using System.Collections.Generic;
