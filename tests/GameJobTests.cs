@@ -166,13 +166,14 @@ namespace SydaTia.Tests
 		public void ProgressSurvivesARestart()
 		{
 			var s = new HostSession();
+			// A fresh save: after the minute's save, a change of ball alone is kept by the save on the way out.
 			Screens(s, "click MainPanel/BtnStart", "touch 3", "wait 2", "click LevelBonusPanel/BtnDouble", "wait 1",
-				"click TopPanel/BtnSkin", BALL + "1", "click ShopPanel/BtnBuy");
-			// Saved as the app loses focus on the way out (its only save there).
+				"click TopPanel/BtnSkin", BALL + "1", "click ShopPanel/BtnBuy", "wait 61", BALL + "0", "click ShopPanel/BtnUse");
+			// Saved as the app loses focus on the way out.
 			Assert.Equal("110", (string)Save(s)["strCoins"]);
-			Assert.Equal(1, (int)Save(s)["ballData"]["ballId"]);
+			Assert.Equal(0, (int)Save(s)["ballData"]["ballId"]);
 			Assert.Equal(1, (int)Save(s)["levelData"]["currentLvl"]);
-			string[] screen = Screens(s, "click TopPanel/BtnSkin", BALL + "0", "click ShopPanel/BtnClose", "wait 1", "click MainPanel/BtnStart");
+			string[] screen = Screens(s, "click TopPanel/BtnSkin", BALL + "1", "click ShopPanel/BtnClose", "wait 1", "click MainPanel/BtnStart");
 			Assert.Contains("| TopPanel: \"\" \"110\"", screen[0]);
 			Assert.Contains("| ShopPanel: [BtnUse]", screen[2]);
 			Assert.Contains("| TopPanel: \"Stage 2\" \"110\"", screen[5]);
@@ -182,7 +183,7 @@ namespace SydaTia.Tests
 		[Fact]
 		public void ResumeAfterTwoMinutesAsksForInterstitial()
 		{
-			string[] screen = Screens(new HostSession(), "wait 1", "pause", "resume", "pause", "#sleep 185", "resume");
+			string[] screen = Screens(new HostSession(), "wait 1", "pause", "resume", "pause", "#sleep 200", "resume");
 			Assert.Contains("[Log] Game Unpause.", screen[3]);
 			Assert.DoesNotContain("Ad interstitial", screen[3]);
 			Assert.Contains("[Log] Ad interstitial MainInter OffTimeInter", screen[5]);

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -57,24 +56,14 @@ namespace Ixberex
 		{
 			if (File.Exists(filePath))
 			{
-				try
-				{
-					s_Data = JsonConvert.DeserializeObject<T>(File.ReadAllText(filePath));
-				}
-				catch (Exception e)
-				{
-					Log.e("Save file {0} unreadable, starting anew: {1}", filePath, e.Message);
-				}
-			}
-
-			if (s_Data != null)
-			{
+				s_Data = JsonConvert.DeserializeObject<T>(File.ReadAllText(filePath));
 				s_Data.OnDataLoadFinish();
 				return;
 			}
 
 			s_Data = new T();
 			s_Data.InitWithEmptyData();
+			s_Data.OnDataLoadFinish();
 			Save(true);
 		}
 	}
