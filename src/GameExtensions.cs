@@ -12,7 +12,6 @@ namespace SydaTia.Game
 	public static class GameExtensions
 	{
 		private const string KEY_LAST_DAY = "LastPlayDay";
-		private const string KEY_BUZZ = "BuzzState";
 
 		#region Time
 
@@ -52,7 +51,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public static void DoBuzz()
 		{
-			if (PlayerPrefs.GetInt(KEY_BUZZ, 1) > 0) Log.i("Buzz");
+			if (PlayerPrefs.GetInt(Define.BUZZ_STATE, 1) > 0) Log.i("Buzz");
 		}
 
 		public static bool IsAfNonOrganic()

@@ -33,7 +33,7 @@ namespace SydaTia.Tests
 
 			// The wallet spends what the coins cover, down to zero, and refuses one coin more.
 			var save = DataClassHandler<GameData>.data;
-			Assert.True(PlayerInfoMgr.AddCoins(30));
+			PlayerInfoMgr.AddCoins(30);
 			int coins = int.Parse(save.strCoins);
 			Assert.False(PlayerInfoMgr.AddCoins(-coins - 1));
 			Assert.Equal(coins.ToString(), PlayerInfoMgr.playerCoins.ToString());

@@ -8,8 +8,7 @@ namespace EZCameraShake
 	{
 		public static CameraShaker Instance;
 
-		// The influences a new shake starts with.
-		public Vector3 DefaultPosInfluence = new Vector3(0.15f, 0.15f, 0.15f);
+		// The rotation influence a new shake starts with.
 		public Vector3 DefaultRotInfluence = new Vector3(1f, 1f, 1f);
 
 		private readonly List<CameraShakeInstance> m_Shakes = new List<CameraShakeInstance>();
@@ -44,7 +43,6 @@ namespace EZCameraShake
 		private CameraShakeInstance Add(CameraShakeInstance shake)
 		{
 			m_Count++;
-			shake.PositionInfluence = DefaultPosInfluence;
 			shake.RotationInfluence = DefaultRotInfluence;
 			m_Shakes.Add(shake);
 			return shake;

@@ -14,7 +14,6 @@ namespace HedgehogTeam.EasyTouch
 
 		// Only one EasyTouch raises the events.
 		private static EasyTouch s_Current;
-		private Vector2 m_LastPosition;
 
 		private void Update()
 		{
@@ -23,30 +22,25 @@ namespace HedgehogTeam.EasyTouch
 				return;
 			}
 			s_Current = this;
-			Vector3 mouse = Input.mousePosition;
-			var position = new Vector2(mouse.x, mouse.y);
 			if (Input.GetMouseButtonDown(0))
 			{
-				m_LastPosition = position;
-				Raise(On_TouchStart, position);
+				Raise(On_TouchStart);
 			}
 			else if (Input.GetMouseButton(0))
 			{
-				Raise(On_TouchDown, position);
+				Raise(On_TouchDown);
 			}
 			if (Input.GetMouseButtonUp(0))
 			{
-				Raise(On_TouchUp, position);
+				Raise(On_TouchUp);
 			}
 		}
 
-		private void Raise(TouchHandler handler, Vector2 position)
+		private void Raise(TouchHandler handler)
 		{
-			var gesture = new Gesture { position = position, deltaPosition = position - m_LastPosition };
-			m_LastPosition = position;
 			if (handler != null)
 			{
-				handler(gesture);
+				handler(new Gesture());
 			}
 		}
 	}

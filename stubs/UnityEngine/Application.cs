@@ -6,7 +6,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isEditor => false;
 		public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "UnityStandIn");
 	}

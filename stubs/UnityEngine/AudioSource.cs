@@ -7,10 +7,10 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool isPlaying { get; private set; }
 
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play()
+		{
+		}
 
 		public void PlayOneShot(AudioClip clip)
 		{

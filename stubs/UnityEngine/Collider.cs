@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public abstract class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
-
 		// The Rigidbody on this object or a parent.
 		public Rigidbody attachedRigidbody
 		{

@@ -3,11 +3,10 @@ namespace UnityEngine
 {
 	public class Collision
 	{
-		internal Collision(GameObject other, Rigidbody body, Collider collider, Vector3 point, Vector3 impulse)
+		internal Collision(GameObject other, Rigidbody body, Vector3 point, Vector3 impulse)
 		{
 			gameObject = other;
 			rigidbody = body;
-			this.collider = collider;
 			transform = body != null ? body.transform : other.transform;
 			contacts = new[] { new ContactPoint(point) };
 			this.impulse = impulse;
@@ -16,7 +15,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; }
 		public Transform transform { get; }
 		public Rigidbody rigidbody { get; }
-		public Collider collider { get; }
 		public ContactPoint[] contacts { get; }
 		public Vector3 impulse { get; }
 	}

@@ -26,12 +26,11 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 
 		#region Engine hooks
-		// Joined to / removed from its GameObject (registries of bodies, colliders, cameras, behaviours).
+		// Joined to / removed from its GameObject (registries of bodies, colliders, behaviours).
 		internal virtual void OnAttach()
 		{
 		}

@@ -10,22 +10,19 @@ namespace UnityEngine
 		private static readonly List<Coroutine> s_Running = new List<Coroutine>();
 
 		private readonly MonoBehaviour m_Owner;
-		private readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+		private readonly IEnumerator m_Routine;
 		private int m_ResumeFrame;
 		private float m_WakeTime;
-		private Coroutine m_WaitFor;
 		private bool m_Done;
 
 		// Runs to the first yield at once, as Unity does.
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_Owner = owner;
-			m_Stack.Push(routine);
+			m_Routine = routine;
 			s_Running.Add(this);
 			Advance();
 		}
-
-		internal void Stop() => m_Done = true;
 
 		internal static void StopAll(MonoBehaviour owner)
 		{
@@ -46,7 +43,7 @@ namespace UnityEngine
 				{
 					c.m_Done = true;
 				}
-				if (!c.m_Done && Time.frameCount >= c.m_ResumeFrame && Time.time >= c.m_WakeTime && (c.m_WaitFor == null || c.m_WaitFor.m_Done))
+				if (!c.m_Done && Time.frameCount >= c.m_ResumeFrame && Time.time >= c.m_WakeTime)
 				{
 					c.Advance();
 				}
@@ -54,41 +51,23 @@ namespace UnityEngine
 			s_Running.RemoveAll(c => c.m_Done);
 		}
 
+		// To the next yield: null waits a frame, WaitForSeconds its time.
 		private void Advance()
 		{
-			m_WaitFor = null;
 			m_ResumeFrame = Time.frameCount + 1;
-			while (!m_Done && m_Stack.Count > 0)
+			try
 			{
-				IEnumerator top = m_Stack.Peek();
-				try
-				{
-					if (!top.MoveNext())
-					{
-						m_Stack.Pop();
-						continue;
-					}
-				}
-				catch (Exception e)
-				{
-					PlayerLoop.LogException(e, m_Owner, "coroutine");
-					break;
-				}
-				switch (top.Current)
-				{
-					case IEnumerator nested:
-						m_Stack.Push(nested);
-						continue;
-					case WaitForSeconds wait:
-						m_WakeTime = Time.time + wait.m_Seconds;
-						break;
-					case Coroutine other:
-						m_WaitFor = other;
-						break;
-				}
-				return;
+				m_Done = !m_Routine.MoveNext();
 			}
-			m_Done = true;
+			catch (Exception e)
+			{
+				PlayerLoop.LogException(e, m_Owner, "coroutine");
+				m_Done = true;
+			}
+			if (!m_Done && m_Routine.Current is WaitForSeconds wait)
+			{
+				m_WakeTime = Time.time + wait.m_Seconds;
+			}
 		}
 	}
 }

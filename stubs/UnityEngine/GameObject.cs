@@ -16,10 +16,6 @@ namespace UnityEngine
 		internal bool m_DontDestroy;
 		internal bool m_Dying;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, true)
 		{
 		}

@@ -3,10 +3,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
 		R = 114,
 	}
 }

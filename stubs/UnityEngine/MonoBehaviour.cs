@@ -18,16 +18,6 @@ namespace UnityEngine
 			}
 			return new Coroutine(this, routine);
 		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			routine?.Stop();
-		}
-
-		public void StopAllCoroutines()
-		{
-			Coroutine.StopAll(this);
-		}
 		#endregion
 
 		#region Engine hooks

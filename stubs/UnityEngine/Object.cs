@@ -17,14 +17,6 @@ namespace UnityEngine
 		internal virtual string GetName() => m_Name;
 		internal virtual void SetName(string value) => m_Name = value;
 
-		// Instantiate of an asset: a member-wise copy.
-		internal Object CloneAsset()
-		{
-			var copy = (Object)MemberwiseClone();
-			copy.name = name + "(Clone)";
-			return copy;
-		}
-
 		#region Statics
 		public static void Destroy(Object obj)
 		{
@@ -79,8 +71,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) => !(a == b);
-
-		public static implicit operator bool(Object o) => !IsNull(o);
 
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();

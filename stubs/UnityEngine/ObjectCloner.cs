@@ -12,18 +12,13 @@ namespace UnityEngine
 		private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		// A GameObject or component: the whole tree of its GameObject is copied and the matching copy returned.
-		// Any other Object (material, asset) is copied member-wise.
 		internal static Object Clone(Object original, Transform parent)
 		{
 			if (original == null)
 			{
 				throw new ArgumentException("The Object you want to instantiate is null.");
 			}
-			GameObject go = original as GameObject ?? (original as Component)?.gameObject;
-			if (go == null)
-			{
-				return original.CloneAsset();
-			}
+			GameObject go = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CopyTree(go, map);
 			foreach (KeyValuePair<Object, Object> pair in map)

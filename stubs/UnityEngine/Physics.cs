@@ -29,9 +29,8 @@ namespace UnityEngine
 			}
 			foreach (var hit in hits)
 			{
-				Collider own = OwnCollider(hit.body);
-				Send(hit.body.gameObject, new Collision(hit.other.gameObject, hit.other.attachedRigidbody, hit.other, hit.point, hit.impulse));
-				var toOther = new Collision(own != null ? own.gameObject : hit.body.gameObject, hit.body, own, hit.point, hit.impulse);
+				Send(hit.body.gameObject, new Collision(hit.other.gameObject, hit.other.attachedRigidbody, hit.point, hit.impulse));
+				var toOther = new Collision(hit.body.gameObject, hit.body, hit.point, hit.impulse);
 				Send(hit.other.gameObject, toOther);
 				Rigidbody otherBody = hit.other.attachedRigidbody;
 				if (otherBody != null && otherBody.gameObject != hit.other.gameObject)
@@ -41,18 +40,9 @@ namespace UnityEngine
 			}
 		}
 
-		private static Collider OwnCollider(Rigidbody body) => body.GetComponentInChildren<Collider>();
-
 		private static void Move(Rigidbody body, float step, List<(Rigidbody, Collider, Vector3, Vector3)> hits)
 		{
-			Collider own = OwnCollider(body);
-			Vector3 offset = Vector3.zero, half = Vector3.zero;
-			if (own != null && own.enabled)
-			{
-				own.GetBounds(out Vector3 c, out half);
-				offset = c - body.transform.position;
-			}
-			Vector3 p = body.transform.position + offset, v = body.velocity;
+			Vector3 p = body.transform.position, v = body.velocity;
 			float left = 1f;
 			for (int bounce = 0; bounce < 4 && left > 0; bounce++)
 			{
@@ -62,10 +52,10 @@ namespace UnityEngine
 				Vector3 normal = Vector3.zero;
 				foreach (Collider col in s_Colliders)
 				{
-					if (col.enabled && col.gameObject.activeInHierarchy && col.attachedRigidbody != body)
+					if (col.gameObject.activeInHierarchy && col.attachedRigidbody != body)
 					{
 						col.GetBounds(out Vector3 c, out Vector3 e);
-						if (Sweep(p, move, c, e + half, out float t, out Vector3 n) && t < firstT)
+						if (Sweep(p, move, c, e, out float t, out Vector3 n) && t < firstT)
 						{
 							first = col;
 							firstT = t;
@@ -79,12 +69,12 @@ namespace UnityEngine
 					break;
 				}
 				p += move * firstT + normal * 1e-4f;
-				Vector3 bounced = body.Constrain(v - normal * (2 * Vector3.Dot(v, normal)), 0);
-				hits.Add((body, first, p - Vector3.Scale(normal, half), bounced - v));
+				Vector3 bounced = v - normal * (2 * Vector3.Dot(v, normal));
+				hits.Add((body, first, p, bounced - v));
 				v = bounced;
 				left *= 1 - firstT;
 			}
-			body.transform.position = p - offset;
+			body.transform.position = p;
 			body.velocity = v;
 		}
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 		{
 			Input.BeginFrame();
 			Time.frameCount++;
-			Time.unscaledDeltaTime = deltaTime;
 			Time.unscaledTime += deltaTime;
 			float scaled = deltaTime * Time.timeScale;
 			Time.time += scaled;

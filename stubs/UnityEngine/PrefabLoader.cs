@@ -113,13 +113,11 @@ namespace UnityEngine
 					return null;
 				case JArray a when type == typeof(Vector3):
 					return ToVector3(a);
-				case JArray a when type == typeof(Vector2):
-					return new Vector2((float)a[0], (float)a[1]);
 				case JValue v when type == typeof(Color):
 					uint c = uint.Parse(((string)v).TrimStart('#').PadRight(8, 'F'), NumberStyles.HexNumber);
 					return new Color((c >> 24) / 255f, (c >> 16 & 255) / 255f, (c >> 8 & 255) / 255f, (c & 255) / 255f);
 				case JValue v when type.IsEnum:
-					return v.Type == JTokenType.String ? Enum.Parse(type, (string)v, true) : Enum.ToObject(type, (int)v);
+					return Enum.Parse(type, (string)v, true);
 				case JValue v when typeof(Object).IsAssignableFrom(type):
 					return ToObject((string)v, type, root);
 				case JArray a when element != null:
@@ -135,10 +133,6 @@ namespace UnityEngine
 					var array = Array.CreateInstance(element, list.Count);
 					list.CopyTo(array, 0);
 					return array;
-				case JObject members:
-					object plain = Activator.CreateInstance(type, true);
-					SetMembers(plain, members, root);
-					return plain;
 			}
 			return value.ToObject(type);
 		}

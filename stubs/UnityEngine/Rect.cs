@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public struct Rect
 	{
-		public float x, y, width, height;
+		public float width;
 	}
 }

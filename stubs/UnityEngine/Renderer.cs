@@ -8,16 +8,6 @@ namespace UnityEngine
 		private Material m_SharedMaterial;
 		[NonSerialized] private bool m_OwnsMaterial;
 
-		public Material sharedMaterial
-		{
-			get { return m_SharedMaterial; }
-			set
-			{
-				m_SharedMaterial = value;
-				m_OwnsMaterial = false;
-			}
-		}
-
 		public Material material
 		{
 			get
@@ -29,7 +19,6 @@ namespace UnityEngine
 				}
 				return m_SharedMaterial;
 			}
-			set { sharedMaterial = value; }
 		}
 	}
 }

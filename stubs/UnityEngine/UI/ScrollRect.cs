@@ -12,22 +12,10 @@ namespace UnityEngine.UI
 			get { return m_Content; }
 		}
 
-		public Vector2 normalizedPosition
-		{
-			get { return m_NormalizedPosition; }
-			set { m_NormalizedPosition = value; }
-		}
-
 		public float horizontalNormalizedPosition
 		{
 			get { return m_NormalizedPosition.x; }
-			set { m_NormalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
-		}
-
-		public float verticalNormalizedPosition
-		{
-			get { return m_NormalizedPosition.y; }
-			set { m_NormalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
+			set { m_NormalizedPosition.x = value; }
 		}
 	}
 }
