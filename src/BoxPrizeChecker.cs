@@ -32,6 +32,10 @@ namespace SydaTia.Game
 		public void ShowBox(Vector3 pos)
 		{
 			transform.position = pos;
+			// A box collected before comes back to its first pose, not shrunk and parked.
+			m_Body.localPosition = m_InitPos;
+			m_Body.localEulerAngles = m_InitAngle;
+			m_Body.localScale = m_InitScale;
 			m_Showed = true;
 			m_Tween.DORestart();
 		}

@@ -80,7 +80,7 @@ namespace SydaTia.Game
             m_TxtReward.text = string.Format("+{0} Coins", m_RewardNum);
 
             // Checked once at open. The button does not update if an ad becomes ready later.
-            m_BtnDouble.interactable = GameExtensions.IsRewardReady("Reward0");
+            m_BtnDouble.interactable = GameExtensions.IsRewardReady("LackOfMoneyReward");
         }
 
         protected override void OnPanelHideComplete()
@@ -97,7 +97,7 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Closing grants nothing. Gems and the skin come only through the ad path.
+        /// Closing grants nothing. Coins and the skin come only through the ad path.
         /// </summary>
         private void OnClickClose()
         {
@@ -125,7 +125,7 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Grants gems, not coins, plus the skin, only once per open.
+        /// Grants the coins plus the skin, only once per open.
         /// </summary>
         private void GetReward()
         {
@@ -136,7 +136,7 @@ namespace SydaTia.Game
 
             m_Rewarded = true;
 
-            PlayerInfoMgr.AddGems(m_RewardNum);
+            PlayerInfoMgr.AddCoins(m_RewardNum);
 
             if (m_RewardSkin > 0)
             {

@@ -58,12 +58,12 @@ namespace SydaTia.Game
 
         private void UnRegisterEvent()
         {
-            // Only positive ids are unregistered.
-            if (m_EnableEventID > 0)
+            // Ids of zero and above are unregistered; an enum's first member is often 0.
+            if (m_EnableEventID >= 0)
             {
                 TSingleton<EventSystem>.S.UnRegister(m_EnableEventID,OnEventCallback);
             }
-            if (m_DisableEventID > 0)
+            if (m_DisableEventID >= 0)
             {
                 TSingleton<EventSystem>.S.UnRegister(m_DisableEventID, OnEventCallback);
             }

@@ -80,7 +80,7 @@ namespace SydaTia.Game
 			m_TxtDouble.text = string.Format("x{0}", m_RewardRate);
 			// The multiply button is hidden when no rewarded ad is ready, so the base claim is the
 			// only path.
-			if (!GameExtensions.IsRewardReady(AdPosConfig.Reward0.ToString()))
+			if (!GameExtensions.IsRewardReady(AdPosConfig.LackOfMoneyReward.ToString()))
 			{
 				m_BtnDouble.gameObject.SetActive(false);
 			}
@@ -165,7 +165,7 @@ namespace SydaTia.Game
 
 			AudioMgr.S.PlaySound("Effect_Levelup");
 			// The total is rate times base. For example, 150 coins at x3 adds 450.
-			PlayerInfoMgr.AddGems(rate * m_RewardNum);
+			PlayerInfoMgr.AddCoins(rate * m_RewardNum);
 			EventSystem.S.Send(EventID.OnTopInfoUpdate);
 
 			// Hiding ends with OnPanelHideComplete, which closes the panel.

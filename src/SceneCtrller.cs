@@ -150,21 +150,22 @@ namespace SydaTia.Game
 			if (param != null && param.Length > 0)
 			{
 				var target = (TargetBase)param[0];
-				// Duplicates are ignored, so a target that passes twice still counts once.
-				if (target != null && !m_PassedTargets.Contains(target))
+				// Duplicates are ignored, so a target that passes twice still counts once and
+				// the level passes once.
+				if (target == null || m_PassedTargets.Contains(target))
 				{
-					m_PassedTargets.Add(target);
+					return;
 				}
+				m_PassedTargets.Add(target);
 
-				// The level passes only when every distinct target has passed; the list is then
-				// cleared so it cannot fire twice.
+				// The level passes only when every distinct target has passed; the list keeps
+				// them until the level is cleaned or reset, so the skip check sees the win.
 				if (m_PassedTargets.Count == m_Targets.Count)
 				{
 					TSingleton<EventSystem>.S.Send(EventID.OnLevelPass);
 					// The coroutine runs on GameplayMgr because this class has no coroutine host
 					// of its own.
 					TMonoSingleton<GameplayMgr>.S.StartCoroutine(CompleteLevel(1.5f));
-					m_PassedTargets.Clear();
 				}
 			}
 		}

@@ -169,9 +169,9 @@ namespace SydaTia.Game
 
                 m_LayerHps.Add(num);
 
-                // Colours run from bottom at the first child to top at the last; with a single
-                // child this divides by zero.
-                checker.RecordInitial(Color.Lerp(bottom, top, i * 1f / (list.Count - 1)));
+                // Colours run from bottom at the first child to top at the last; a single child
+                // takes the bottom colour.
+                checker.RecordInitial(Color.Lerp(bottom, top, list.Count > 1 ? i * 1f / (list.Count - 1) : 0f));
                 count += num;
 
                 m_LayerCheckers.Add(checker);

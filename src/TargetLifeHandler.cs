@@ -29,6 +29,8 @@ namespace SydaTia.Game
         {
             if (instance)
             {
+                // Stops a running show or hide, so it neither grows the bar nor recycles it again.
+                transform.DOKill();
                 transform.localScale = Vector3.zero;
                 // An instant hide sends the object back to the pool right away; otherwise this
                 // happens after the shrink ends.

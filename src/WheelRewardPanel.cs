@@ -71,7 +71,7 @@ namespace SydaTia.Game
 			m_RewardRate = m_RewardNum <= 200 && m_RewardCash <= 0.1f ? 2 : 2;
 			m_TxtDouble.text = string.Format("x{0}", m_RewardRate);
 			// The multiply button is hidden when no rewarded ad is ready.
-			if (!GameExtensions.IsRewardReady(AdPosConfig.Reward0.ToString()))
+			if (!GameExtensions.IsRewardReady(AdPosConfig.LackOfMoneyReward.ToString()))
 			{
 				m_BtnDouble.gameObject.SetActive(false);
 			}
@@ -131,7 +131,7 @@ namespace SydaTia.Game
 
 			AudioMgr.S.PlaySound("Effect_Levelup");
 			// For example, 100 coins at x2 adds 200.
-			PlayerInfoMgr.AddGems(rate * m_RewardNum);
+			PlayerInfoMgr.AddCoins(rate * m_RewardNum);
 			EventSystem.S.Send(EventID.OnTopInfoUpdate);
 
 			OnClickClose();

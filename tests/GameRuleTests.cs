@@ -55,7 +55,7 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
-		public void CameraWidensOnlyOnScreensTallerThan16By9()
+		public void CameraWidensOnlyOnScreensTallerThan16By9AndShakesAsAsked()
 		{
 			InProcess.LoadScene("Test");
 			var camMgr = new GameObject("GameCamMgr");
@@ -76,6 +76,18 @@ namespace SydaTia.Tests
 				TMonoSingleton<GameCamMgr>.S.AdjustCamSize();
 				TMonoSingleton<GameCamMgr>.S.AdjustCamSize();
 				Assert.Equal(5f * (2340f / 1080f) / 1.778f, cam.orthographicSize, 3);
+
+				// A shake started again takes the new strength: magnitude 1 moves the camera up to 0.15 high, not 0.015.
+				TMonoSingleton<GameCamMgr>.S.StartShakeCam(0.1f, 5f, 0f);
+				TMonoSingleton<GameCamMgr>.S.StopShakeCam(0f);
+				TMonoSingleton<GameCamMgr>.S.StartShakeCam(1f, 5f, 0f);
+				float high = 0f;
+				for (int i = 0; i < 120; i++)
+				{
+					InProcess.Frames(FRAME);
+					high = Math.Max(high, Math.Abs(camObj.transform.localPosition.y));
+				}
+				Assert.InRange(high, 0.05f, 0.15f);
 			}
 			finally
 			{
@@ -136,6 +148,12 @@ namespace SydaTia.Tests
 				Assert.Equal(1, passes);
 				InProcess.Frames(0.5f);
 				Assert.False(box.Showing);
+				// Once its open sequence is over, the box shows again at full size and on its spot.
+				InProcess.Frames(1.5f);
+				target.SetBox(box);
+				Transform body = box.transform.Find("Spin/Body");
+				Assert.Equal(Vector3.one, body.localScale);
+				Assert.Equal(Vector3.zero, body.localPosition);
 
 				// SetInitial starts over; 3 hp fill only the first layer and pass at its break.
 				target.SetInitial(3, 4, Color.grey, Color.yellow);
@@ -240,6 +258,9 @@ namespace SydaTia.Tests
 				Pass(targets[1]);
 				Assert.Equal(1, passes);
 				Assert.True(cannons[0].CtrlLock && cannons[1].CtrlLock);
+				// Every cannon empty after the pass: the level is won, so no skip.
+				EventSystem.S.Send(EventID.OnBulletEmpty, cannons[1]);
+				Assert.Null(Panel("SkipPanel"));
 				// The bonus opens 1.5 s after the pass; by 2 s the lives the targets let go are back in their pool.
 				InProcess.Frames(2f);
 				var bonus = Panel("LevelBonusPanel");

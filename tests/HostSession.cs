@@ -34,6 +34,8 @@ namespace SydaTia.Tests
 				RedirectStandardError = true,
 				WorkingDirectory = Path.GetDirectoryName(host),
 			};
+			// A zone east of UTC, where local time and UTC differ.
+			info.Environment["TZ"] = "Asia/Tokyo";
 			info.ArgumentList.Add(host);
 			info.ArgumentList.Add("--data");
 			info.ArgumentList.Add(dataDir);

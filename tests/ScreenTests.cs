@@ -17,9 +17,9 @@ namespace SydaTia.Tests
 			get { return TMonoSingleton<UIMgr>.S; }
 		}
 
-		private static long Gems
+		private static long Coins
 		{
-			get { return long.Parse(DataClassHandler<GameData>.data.GetGems().ToString()); }
+			get { return long.Parse(DataClassHandler<GameData>.data.GetCoins().ToString()); }
 		}
 
 		private static T Get<T>(AbstractPanel panel, string path) where T : Component
@@ -156,7 +156,7 @@ namespace SydaTia.Tests
 			foreach (UIID id in new[] { UIID.RewardPanel, UIID.WheelRewardPanel })
 			{
 				// Claim grants the reward once; the cash is shown.
-				long gems = Gems;
+				long coins = Coins;
 				AbstractPanel panel = UI.OpenPanel(id, 100, 0.5f);
 				Assert.True(panel.transform.Find("RewardCash").gameObject.activeSelf);
 				Assert.Contains("0.5", Get<Text>(panel, "RewardCash/TxtRewardCash").text);
@@ -165,7 +165,7 @@ namespace SydaTia.Tests
 				Input.PressKey(KeyCode.Escape);
 				InProcess.Frames(0.5f);
 				Assert.True(panel == null);
-				Assert.Equal(gems + 100, Gems);
+				Assert.Equal(coins + 100, Coins);
 
 				// The multiply button (a rewarded ad) grants the reward times the rate.
 				int rate = id == UIID.RewardPanel ? 3 : 2;
@@ -174,14 +174,14 @@ namespace SydaTia.Tests
 				Click(panel, "BtnMulti");
 				InProcess.Frames(0.5f);
 				Assert.True(panel == null);
-				Assert.Equal(gems + 100 + 150 * rate, Gems);
+				Assert.Equal(coins + 100 + 150 * rate, Coins);
 
 				// The back key claims.
 				panel = UI.OpenPanel(id, 50);
 				Input.PressKey(KeyCode.Escape);
 				InProcess.Frames(0.5f);
 				Assert.True(panel == null);
-				Assert.Equal(gems + 150 + 150 * rate, Gems);
+				Assert.Equal(coins + 150 + 150 * rate, Coins);
 			}
 		}
 
@@ -191,7 +191,7 @@ namespace SydaTia.Tests
 			InProcess.StartGame();
 			BallData balls = DataClassHandler<GameData>.data.ballData;
 			int before = balls.ballId;
-			long gems = Gems;
+			long coins = Coins;
 			int id = balls.GetHiddenBallToUnlock();
 			BallUnlockInfo info = balls.GetBallInfo(id);
 			bool unlocked = info.unlock;
@@ -212,7 +212,7 @@ namespace SydaTia.Tests
 			Assert.True(panel == null);
 			Assert.True(info.unlock && !info.isHidden);
 			Assert.Equal(id, balls.ballId);
-			Assert.Equal(gems, Gems);
+			Assert.Equal(coins, Coins);
 
 			// Put back for the other tests.
 			info.unlock = unlocked;

@@ -6,8 +6,6 @@ namespace EZCameraShake
 
 	public class CameraShakeInstance
 	{
-		private readonly float m_Magnitude;
-		private readonly float m_Roughness;
 		private readonly float m_Seed;
 		private float m_Tick;
 		// Current strength 0..1, where it is heading, and the times to get there.
@@ -21,13 +19,13 @@ namespace EZCameraShake
 		public Vector3 PositionInfluence { get; set; }
 		public Vector3 RotationInfluence { get; set; }
 		public bool DeleteOnInactive { get; set; } = true;
-		public float ScaleMagnitude { get; set; } = 1f;
-		public float ScaleRoughness { get; set; } = 1f;
+		public float Magnitude { get; set; }
+		public float Roughness { get; set; }
 
 		internal CameraShakeInstance(float magnitude, float roughness, float fadeInTime, float fadeOutTime, bool sustain, float seed)
 		{
-			m_Magnitude = magnitude;
-			m_Roughness = roughness;
+			Magnitude = magnitude;
+			Roughness = roughness;
 			m_FadeInTime = fadeInTime;
 			m_FadeOutTime = fadeOutTime;
 			m_Sustain = sustain;
@@ -71,8 +69,8 @@ namespace EZCameraShake
 			{
 				m_Fade = m_FadeOutTime > 0f ? Math.Max(m_FadeTarget, m_Fade - dt / m_FadeOutTime) : m_FadeTarget;
 			}
-			m_Tick += dt * m_Roughness * ScaleRoughness;
-			float amount = m_Magnitude * ScaleMagnitude * m_Fade;
+			m_Tick += dt * Roughness;
+			float amount = Magnitude * m_Fade;
 			return new Vector3(Noise(m_Tick, m_Seed), Noise(m_Tick, m_Seed + 31f), Noise(m_Tick, m_Seed + 67f)) * amount;
 		}
 
