@@ -103,7 +103,7 @@ namespace SydaTia.Game
             if (go == null)
                 return;
 
-            var parCtrller = go.AddMissingComponent<ParticleCtrller>();
+            go.AddMissingComponent<ParticleCtrller>();
 
             go.transform.SetParent(this.transform);
             go.transform.position = pos;

@@ -164,14 +164,14 @@ namespace SydaTia.Game
 
                 if (!string.IsNullOrEmpty(curTime))
                 {
-                    long tempTime = long.Parse(curTime);
-                    // If lastTime fails to parse, TryParse sets tempTime to 0, so the difference
+                    long lastStamp = long.Parse(curTime);
+                    // If lastTime fails to parse, TryParse sets lastStamp to 0, so the difference
                     // is measured from 1970.
-                    long.TryParse(lastTime, out tempTime);
+                    long.TryParse(lastTime, out lastStamp);
 
                     // 时间流逝
-                    System.DateTime tempTime2 = startTime.AddMilliseconds(tempTime);
-                    int diff = (int)(System.DateTime.UtcNow - tempTime2).TotalMinutes;
+                    System.DateTime lastPlayTime = startTime.AddMilliseconds(lastStamp);
+                    int diff = (int)(System.DateTime.UtcNow - lastPlayTime).TotalMinutes;
                     Log.i(diff);
                     if (diff > 2)
                     {

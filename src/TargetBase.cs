@@ -142,8 +142,6 @@ namespace SydaTia.Game
             m_LayerHps = new List<int>();
             m_LayerCheckers = new List<BingoChecker>();
 
-            var temp = limit;
-
             int count = 0;
             for (int i = 0; i < list.Count; i++)
             {
@@ -155,24 +153,24 @@ namespace SydaTia.Game
 
                 var checker = list[i].gameObject.AddMissingComponent<BingoChecker>();
 
-                int num = 0;
+                int layerHp = 0;
                 if (i == list.Count - 1)
                 {
-                    num = Mathf.Max(m_TargetHp - count, 0);
+                    layerHp = Mathf.Max(m_TargetHp - count, 0);
                 }
                 else
                 {
                     // Once earlier layers have used up the hp, later layers get 0 rather than a
                     // negative share.
-                    num = (m_TargetHp > count + temp) ? temp : Mathf.Max(m_TargetHp - count, 0);
+                    layerHp = (m_TargetHp > count + limit) ? limit : Mathf.Max(m_TargetHp - count, 0);
                 }
 
-                m_LayerHps.Add(num);
+                m_LayerHps.Add(layerHp);
 
                 // Colours run from bottom at the first child to top at the last; a single child
                 // takes the bottom colour.
                 checker.RecordInitial(Color.Lerp(bottom, top, list.Count > 1 ? i * 1f / (list.Count - 1) : 0f));
-                count += num;
+                count += layerHp;
 
                 m_LayerCheckers.Add(checker);
             }

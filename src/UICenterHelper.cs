@@ -15,13 +15,13 @@ namespace SydaTia.Game
         {
             float textPreferWidth = text.preferredWidth;
             float imgPreferWidth = img.preferredWidth;
-            float imgWidth = textPreferWidth + imgPreferWidth + offset;
-            float lastImgPos = -imgWidth * 0.5f;
+            float totalWidth = textPreferWidth + imgPreferWidth + offset;
+            float firstPos = -totalWidth * 0.5f;
             var lastV = img.transform.localPosition;
-            lastV.x = lastImgPos + imgPreferWidth * 0.5f;
+            lastV.x = firstPos + imgPreferWidth * 0.5f;
             img.transform.localPosition = lastV;
             lastV = text.transform.localPosition;
-            lastV.x = lastImgPos + imgPreferWidth + offset;
+            lastV.x = firstPos + imgPreferWidth + offset;
             text.transform.localPosition = lastV;
         }
 
@@ -33,8 +33,8 @@ namespace SydaTia.Game
         {
             float textOnePreferWidth = textOne.preferredWidth;
             float textTwoPreferWidth = textTwo.preferredWidth;
-            float textWidth = textOnePreferWidth + textTwoPreferWidth + offset;
-            float firstPos = -textWidth * 0.5f;
+            float totalWidth = textOnePreferWidth + textTwoPreferWidth + offset;
+            float firstPos = -totalWidth * 0.5f;
             var lastV = textOne.transform.localPosition;
             lastV.x = firstPos + textOnePreferWidth * 0.5f;
             textOne.transform.localPosition = lastV;

@@ -27,13 +27,13 @@ namespace SydaTia.Game
 
         public TargetLifeHandler AllocateTarLife()
         {
-            GameObject t_target = GameObjectPoolMgr.S.Allocate("p_TargetLife");
+            GameObject go = GameObjectPoolMgr.S.Allocate("p_TargetLife");
             // Parented next to the template so the instance sits under the same UI parent.
-            t_target.transform.parent = m_TargetLife.transform.parent;
+            go.transform.parent = m_TargetLife.transform.parent;
             // Kept at zero scale until SetTarLife calls Show.
-            t_target.transform.localScale = Vector3.zero;
-            t_target.transform.localEulerAngles = Vector3.zero;
-            return t_target.GetComponent<TargetLifeHandler>();
+            go.transform.localScale = Vector3.zero;
+            go.transform.localEulerAngles = Vector3.zero;
+            return go.GetComponent<TargetLifeHandler>();
         }
 
         public void SetTarLife(TargetLifeHandler handler, Transform target, int count)
