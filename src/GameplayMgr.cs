@@ -52,7 +52,7 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Register<EngineEventID>(EngineEventID.OnApplicationPauseChange, OnGamePauseChange);
             TSingleton<EventSystem>.S.Register<EngineEventID>(EngineEventID.OnApplicationFocusChange, OnGameFocusChange);
 
-            TMonoSingleton<DataAnalysisMgr>.S.CustomEventDailySingle("StartGaming");
+            TMonoSingleton<DataAnalysisMgr>.S.CustomEventDailySingle(Define.START_GAME);
 
             TMonoSingleton<UIMgr>.S.OpenTopPanel<UIID>(UIID.TopPanel);
             TMonoSingleton<UIMgr>.S.OpenTopPanel<UIID>(UIID.WorldUIPanel);

@@ -57,7 +57,7 @@ namespace SydaTia.Game
             ShowGuide();
 
             // The flag is set as soon as the guide opens, not when it finishes.
-            PlayerPrefs.SetInt("ps_lottery_guide", 1);
+            PlayerPrefs.SetInt(Define.LOTTERY_GUIDE, 1);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace SydaTia.Game
             
             m_Rewarded = false;
             // A fixed 80 coins. The double button shows 160.
-            m_RewardNum = 80;
+            m_RewardNum = Define.DEFAULT_GAME_COIN;
             m_TxtReward.text = string.Format("x {0}", m_RewardNum);
             m_TxtBtnDouble.text = string.Format("{0}", m_RewardNum * 2);
 
@@ -97,7 +97,7 @@ namespace SydaTia.Game
             AdDisplayer.Builder()
             .SetOnAdShowResultCallback(OnAdFinishedEvent)
             .SetForceShow(true)
-            .SetPlacementID("LackOfMoneyReward")
+            .SetPlacementID(AdPosConfig.LackOfMoneyReward.ToString())
             .Show("LevelBonusPanel");
         }
 

@@ -80,7 +80,7 @@ namespace SydaTia.Game
             m_TxtReward.text = string.Format("+{0} Coins", m_RewardNum);
 
             // Checked once at open. The button does not update if an ad becomes ready later.
-            m_BtnDouble.interactable = GameExtensions.IsRewardReady("LackOfMoneyReward");
+            m_BtnDouble.interactable = GameExtensions.IsRewardReady(AdPosConfig.LackOfMoneyReward.ToString());
         }
 
         protected override void OnPanelHideComplete()
@@ -111,7 +111,7 @@ namespace SydaTia.Game
             AdDisplayer.Builder()
               .SetOnAdShowResultCallback(OnAdFinishedEvent)
               .SetForceShow(true)
-              .SetPlacementID("LackOfMoneyReward")
+              .SetPlacementID(AdPosConfig.LackOfMoneyReward.ToString())
               .Show("LevelBoxPrizePanel");
         }
 

@@ -114,7 +114,7 @@ namespace SydaTia.Game
 		{
 			AudioMgr.S.PlaySound(SoundButton.defaultClickSound);
 			// The analytics event is sent before the share sheet opens.
-			DataAnalysisMgr.S.CustomEvent("ShareGameLink");
+			DataAnalysisMgr.S.CustomEvent(Define.EVT_SHARE);
 			SocialMgr.S.ShareTextWithURL("Such a Game!", "Such a Funny Game! Let's play!", "https://play.google.com/store/apps/details?id=com.example.puzzle"); 
 		}
 		#endregion

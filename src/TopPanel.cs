@@ -68,9 +68,9 @@ namespace SydaTia.Game
             m_BtnNoAds.gameObject.SetActive(false);
 
             m_ToggleSound.isOn = TMonoSingleton<AudioMgr>.S.isSoundEnable;
-            // Vibration counts as on (default 1) until "BuzzState" has been stored;
+            // Vibration counts as on (default 1) until BUZZ_STATE has been stored;
             // OnToggleVibrate writes the same key.
-            m_ToggleVibrate.isOn = PlayerPrefs.GetInt("BuzzState", 1) > 0;
+            m_ToggleVibrate.isOn = PlayerPrefs.GetInt(Define.BUZZ_STATE, 1) > 0;
 
             // The key argument is only there to match the event signature; UpdateCoins ignores it.
             UpdateCoins(0);
@@ -157,7 +157,7 @@ namespace SydaTia.Game
         private void OnToggleVibrate(bool isOn)
         {
             TMonoSingleton<AudioMgr>.S.PlaySound(SoundButton.defaultClickSound);
-            PlayerPrefs.SetInt("BuzzState", isOn ? 1 : 0);
+            PlayerPrefs.SetInt(Define.BUZZ_STATE, isOn ? 1 : 0);
         }
 
         private void OnLevelEnter(int key, params object[] param)
